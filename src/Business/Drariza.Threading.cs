@@ -1,0 +1,3 @@
+namespace Drariza.Threading {
+	public delegate void StatusTickHandler(StatusTickArgs args);
+}
