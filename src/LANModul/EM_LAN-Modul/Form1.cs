@@ -387,8 +387,9 @@ namespace LAN_Modul
 
         private void iPSetzenToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            
-            eth.OpenNet("192.168.20.51",10001);
+            // Adresse des Moduls aus den Einstellungen (Vorgabe wie bisher)
+            ApplicationStorage appStore = new ApplicationStorage();
+            eth.OpenNet(appStore["IPSetzenAdresse"] == null ? "192.168.20.51" : appStore["IPSetzenAdresse"].ToString(),10001);
 
             string befehl = (commu.WriteModulIPAddr("192.168.20.55.08"));
 
