@@ -97,8 +97,8 @@ namespace LAN_Modul
 			}
 			else {
 				MessageBox.Show(
-					ErrorTexte.GetErrorText(dt.error),
-					ml.ml_string(8, "Fehler"),MessageBoxButtons.OK, MessageBoxIcon.Error);
+					et.GetErrtext(dt.error),
+					et.GetErrtext(13),MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			return 1;
 		}

@@ -306,7 +306,7 @@ namespace LAN_Modul
             return answer;
         }
 
-        public string WriteandReadBUS(string cmd, int timeOut,CallBack_Bus cbb)
+        public string WriteandReadBUS(string cmd, int timeOut,CallBack_Bus cbb = null)
         {
             System.Text.ASCIIEncoding asen = new System.Text.ASCIIEncoding();
             return WriteandReadBUSBuffer(asen.GetBytes(cmd), timeOut,cbb);
