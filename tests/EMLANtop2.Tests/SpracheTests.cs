@@ -1,0 +1,40 @@
+using System;
+using System.Globalization;
+using System.Threading;
+using System.Windows.Forms;
+using CustomStorage;
+using LAN_Modul;
+using Xunit;
+
+public class SpracheTests
+{
+    // J8: Optionen › Sprache schaltet alle Texte um und merkt sich die Wahl für den nächsten Start
+    [Fact]
+    public void SpracheWechselnAendertTexteUndWirdGespeichert()
+    {
+        Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
+        Form1.mode = Form1.Mode.START;
+        Program.myForm = new Form1();
+        ToolStripMenuItem datei = (ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[0];
+        ToolStripMenuItem sprache = (ToolStripMenuItem)((ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[1]).DropDownItems[0];
+        try
+        {
+            Assert.Equal("Datei", datei.Text);
+
+            sprache.DropDownItems[1].PerformClick();     // en-US
+            Assert.Equal("File", datei.Text);
+            Assert.Equal("Language", sprache.Text);
+            Assert.Equal("en-US", new ApplicationStorage()["Language"]);
+            Assert.Equal("en-US", Program.myForm.GetSprache());
+
+            sprache.DropDownItems[0].PerformClick();     // de-DE
+            Assert.Equal("Datei", datei.Text);
+            Assert.Equal("de-DE", Program.myForm.GetSprache());
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
+            Program.myForm.Dispose();
+        }
+    }
+}
