@@ -41,6 +41,7 @@ namespace LAN_Modul
             // bIPAddr
             // 
             this.bIPAddr.BackColor = System.Drawing.Color.PaleGreen;
+            this.bIPAddr.Enabled = false;
             resources.ApplyResources(this.bIPAddr, "bIPAddr");
             this.bIPAddr.Name = "bIPAddr";
             this.bIPAddr.UseVisualStyleBackColor = false;

@@ -62,7 +62,6 @@ namespace LAN_Modul
 
             gestartet = true;
             xpWahl = true;
-            lbListe.Items.Clear();
             ml_UpdateControls();
             foreach (Control c in Parent.Controls)
             {
@@ -183,6 +182,7 @@ namespace LAN_Modul
         {
             TerminateThread();
             Form1.eth.CloseNet();
+            lbListe.Items.Clear();
             Program.myForm.RefreshTimerCnt = 0;
             Program.myForm.TabControl1.Visible = false;
             Visible = true;

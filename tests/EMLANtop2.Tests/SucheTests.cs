@@ -1,0 +1,199 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using CustomStorage;
+using LAN_Modul;
+using Xunit;
+
+// J1, J2, J3, J10: Modul und Uhren finden, Uhr wählen, neue IP-Adresse des Moduls
+public class SucheTests : IDisposable
+{
+    private LANModulSim.Modul sim;
+    private List<string> meldungen = new List<string>();
+    private System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer();
+    private Action<Form> dialog = delegate(Form f) { };
+
+    public SucheTests()
+    {
+        Form1.mode = Form1.Mode.START;
+        // offene Dialoge (auch MessageBoxen) bedienen, während der Test wartet
+        dialogTimer.Interval = 100;
+        dialogTimer.Tick += delegate
+        {
+            foreach (Form f in new List<Form>(EnumerateForms()))
+            {
+                if (f.GetType().Name == "MessageBoxForm")
+                {
+                    foreach (FieldInfo fi in f.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
+                        if (fi.FieldType == typeof(string)) meldungen.Add((string)fi.GetValue(f));
+                    f.Close();
+                }
+                else if (!(f is Form1)) dialog(f);
+            }
+        };
+        dialogTimer.Start();
+    }
+
+    private static IEnumerable<Form> EnumerateForms()
+    {
+        foreach (Form f in Application.OpenForms) yield return f;
+    }
+
+    public void Dispose()
+    {
+        dialogTimer.Stop();
+        if (Program.myForm != null && !Program.myForm.IsDisposed)
+        {
+            Program.myForm.Close();
+            Program.myForm.Dispose();
+        }
+        Form1.eth.CloseNet();
+        if (sim != null) sim.Dispose();
+    }
+
+    private void StarteModul(params string[] uhren)
+    {
+        sim = new LANModulSim.Modul(10001, false, uhren);
+        sim.Start();
+    }
+
+    private static void Speichern(string schluessel, string wert)
+    {
+        ApplicationStorage st = new ApplicationStorage();
+        st[schluessel] = wert;
+        if (wert == null) st.Remove(schluessel);
+        st.Save();
+    }
+
+    // Form1 so, wie Program sie erzeugt
+    private static void StarteProgramm()
+    {
+        Program.myForm = new Form1();
+        Program.myForm.Show();
+    }
+
+    private static void Warten(Func<bool> bis, int ms)
+    {
+        Stopwatch sw = Stopwatch.StartNew();
+        while (!bis() && sw.ElapsedMilliseconds < ms)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        Assert.True(bis());
+    }
+
+    private static ListBox Liste
+    {
+        get { return (ListBox)Program.myForm.ucFindXP1.Controls["lbListe"]; }
+    }
+
+    private static void Waehlen(int index)
+    {
+        Liste.SelectedIndex = index;
+        typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Liste, new object[] { EventArgs.Empty });
+    }
+
+    private static string Hex(string s)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (char c in s) sb.Append(((int)c).ToString("X2"));
+        return sb.ToString();
+    }
+
+    [Fact]
+    public void ErsterStartFragtAdresseListetModulUndUhrenUndFuelltMonitor()
+    {
+        Speichern(UCSuche.ADRESSE, null);
+        StarteModul("8:12345678", "33:87654321");
+        bool gefragt = false;
+        dialog = delegate(Form f)
+        {
+            FSuche fs = f as FSuche;
+            if (fs == null || gefragt) return;
+            gefragt = true;
+            fs.Controls["tBxAdresse"].Text = "127.0.0.1";
+            ((Button)fs.Controls["bOK"]).PerformClick();
+        };
+        StarteProgramm();
+
+        Warten(() => Liste.Items.Count == 1, 10000);
+        Assert.True(gefragt);
+        Assert.Equal("127.0.0.1", new ApplicationStorage()[UCSuche.ADRESSE]);
+        Assert.Contains("EM LAN top2 Sim", (string)Liste.Items[0]);
+
+        Waehlen(0);
+        Assert.Equal(2, Liste.Items.Count);
+        Assert.Contains("TR 644 top2 RC", (string)Liste.Items[0]);
+        Assert.Contains("087654321", (string)Liste.Items[1]);
+        Assert.Equal("127.0.0.1", Program.myForm.ucFindXP1.GetSetIpAdresse);
+
+        Waehlen(0);
+        Assert.False(Program.myForm.ucFindXP1.Visible);
+        Assert.True(Program.myForm.TabControl1.Visible);
+        Assert.Equal(123.4, Program.myForm.uhrMonitor1.chInfo[1].BetriebsStunden);
+    }
+
+    [Fact]
+    public void UnerreichbaresModulMeldetSich()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        StarteProgramm();
+
+        Warten(() => meldungen.Contains("Kann 127.0.0.1 nicht erreichen"), 10000);
+        Assert.Empty(Liste.Items);
+    }
+
+    [Fact]
+    public void LeererBusMeldetKeineUhr()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        StarteModul();
+        StarteProgramm();
+        Warten(() => Liste.Items.Count == 1, 10000);
+
+        Waehlen(0);
+        Warten(() => meldungen.Contains("Es meldet sich keine Uhr"), 2000);
+        Assert.True(Program.myForm.ucFindXP1.XPWahl);
+    }
+
+    [Fact]
+    public void IPEingabeWirdGeprueft()
+    {
+        XPORTFind find = new XPORTFind();
+        Assert.Equal("192.168.20.51", find.CheckIPEingabe(" 192.168.20.51 "));
+        Assert.Equal("NOIP", find.CheckIPEingabe("192.168.20"));
+        Assert.Equal("NOIP", find.CheckIPEingabe("192.168.20.256"));
+        Assert.Equal(2, meldungen.FindAll(m => m == "Ungültige IP-Adresse").Count);
+    }
+
+    [Fact]
+    public void NeueIPAdresseErreichtDasModul()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        Speichern("IPSetzenAdresse", "127.0.0.1");
+        StarteModul("8:12345678");
+        bool gesendet = false;
+        dialog = delegate(Form f)
+        {
+            if (!(f is FIPAddr) || gesendet) return;
+            gesendet = true;
+            f.Controls["tBxFIP_IP"].Text = "192.168.1.77";
+            ((Button)f.Controls["btnOK"]).PerformClick();      // der Dialog schliesst sich nach 15 s selbst
+        };
+        StarteProgramm();
+        Warten(() => Liste.Items.Count == 1, 10000);
+
+        ((Button)Program.myForm.ucFindXP1.Controls["bIPAddr"]).PerformClick();
+        Assert.Contains("K1349" + Hex("192.168.1.77.08"), sim.Log);
+        Warten(() => Liste.Items.Count == 1, 10000);    // danach wird neu gesucht
+
+        ToolStripMenuItem debug = (ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[3];
+        debug.DropDownItems[1].PerformClick();
+        Assert.Contains("K1349" + Hex("192.168.20.55.08"), sim.Log);
+    }
+}
