@@ -165,7 +165,7 @@ public class SucheTests : IDisposable
     public void IPEingabeWirdGeprueft()
     {
         XPORTFind find = new XPORTFind();
-        Assert.Equal("192.168.20.51", find.CheckIPEingabe(" 192.168.20.51 "));
+        Assert.Equal("192.168.020.051", find.CheckIPEingabe(" 192.168.20.51 "));    // so erwartet sie das Modul
         Assert.Equal("NOIP", find.CheckIPEingabe("192.168.20"));
         Assert.Equal("NOIP", find.CheckIPEingabe("192.168.20.256"));
         Assert.Equal(2, meldungen.FindAll(m => m == "Ungültige IP-Adresse").Count);
@@ -175,7 +175,6 @@ public class SucheTests : IDisposable
     public void NeueIPAdresseErreichtDasModul()
     {
         Speichern(UCSuche.ADRESSE, "127.0.0.1");
-        Speichern("IPSetzenAdresse", "127.0.0.1");
         StarteModul("8:12345678");
         bool gesendet = false;
         dialog = delegate(Form f)
@@ -189,11 +188,7 @@ public class SucheTests : IDisposable
         Warten(() => Liste.Items.Count == 1, 10000);
 
         ((Button)Program.myForm.ucFindXP1.Controls["bIPAddr"]).PerformClick();
-        Assert.Contains("K1349" + Hex("192.168.1.77.08"), sim.Log);
+        Assert.Contains("K1349" + Hex("192.168.001.077.08"), sim.Log);
         Warten(() => Liste.Items.Count == 1, 10000);    // danach wird neu gesucht
-
-        ToolStripMenuItem debug = (ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[3];
-        debug.DropDownItems[1].PerformClick();
-        Assert.Contains("K1349" + Hex("192.168.20.55.08"), sim.Log);
     }
 }

@@ -25,11 +25,7 @@ namespace LAN_Modul
             string adresse = tBxAdresse.Text.Trim();
 
             // beginnt die Eingabe mit einer Ziffer, ist es eine IP-Adresse, sonst ein Name (wie EtherNet.OpenNet)
-            if (adresse.Length == 0 || Char.IsDigit(adresse[0]))
-            {
-                adresse = new XPORTFind().CheckIPEingabe(adresse);
-                if (adresse.Equals("NOIP")) return;
-            }
+            if ((adresse.Length == 0 || Char.IsDigit(adresse[0])) && new XPORTFind().CheckIPEingabe(adresse).Equals("NOIP")) return;
 
             ApplicationStorage appStore = new ApplicationStorage();
             appStore[UCSuche.ADRESSE] = adresse;

@@ -8,21 +8,20 @@ namespace LAN_Modul
     /// </summary>
     public class XPORTFind
     {
-        // gibt die IP-Adresse zurück, bei ungültiger Eingabe "NOIP" (mit Meldung)
+        // gibt die IP-Adresse dreistellig je Teil zurück ("192.168.020.051", so erwartet sie das Modul),
+        // bei ungültiger Eingabe "NOIP" (mit Meldung)
         public string CheckIPEingabe(string eingabe)
         {
-            string ip = eingabe.Trim();
-            string[] teile = ip.Split('.');
+            string[] teile = eingabe.Trim().Split('.');
+            int[] wert = new int[4];
             bool gueltig = (teile.Length == 4);
 
-            foreach (string teil in teile)
+            for (int i = 0; gueltig && i < 4; i++)
             {
-                int wert;
-                if (teil.Length == 0 || teil.Length > 3 || !Int32.TryParse(teil, System.Globalization.NumberStyles.None, null, out wert) || wert > 255)
-                    gueltig = false;
+                gueltig = teile[i].Length > 0 && teile[i].Length <= 3 && Int32.TryParse(teile[i], System.Globalization.NumberStyles.None, null, out wert[i]) && wert[i] <= 255;
             }
 
-            if (gueltig) return ip;
+            if (gueltig) return String.Format("{0:000}.{1:000}.{2:000}.{3:000}", wert[0], wert[1], wert[2], wert[3]);
 
             ErrTexte et = new ErrTexte();
             MessageBox.Show(et.GetErrtext(33), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
