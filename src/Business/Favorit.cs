@@ -1,0 +1,7 @@
+namespace Drariza.SI {
+
+	// Favorit: eine gemerkte Stadt
+	public class Favorit {
+		public Stadt stadt = new Stadt();
+	}
+}
