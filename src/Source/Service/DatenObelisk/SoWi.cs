@@ -3,13 +3,9 @@ namespace DatenObelisk
     // Sommer-/Winterzeit: Umschaltung am ersten Sonntag ab dem Datum der Regel oder nach der Tabelle
     public class SoWi
     {
-        public const int swKeine = 0;
-        public const int swRegel = 1;
-        public const int swTabelle = 2;
-
         private const string NameS = "DataS";       // steht zwischen den übrigen Einstellungen
 
-        public int art = swRegel;
+        public int art = 1;                         // 0 keine, 1 nach Regel, 2 nach Tabelle
         public WSTab ws = new WSTab();              // Winter -> Sommer (Jahr 0)
         public WSTab sw = new WSTab();              // Sommer -> Winter
 

@@ -3,7 +3,7 @@ namespace DatenObelisk
     // Tabelle der Sommer-/Winterzeit-Umschaltungen, eine Zeile je Jahr
     public class SoWiTab
     {
-        public const int SoWiTabMax = 10;
+        private const int SoWiTabMax = 10;
 
         private const string NameW = "DataW";
         private const int LenRow = 7;               // aktiv, ws (Datum, Stunde), sw (Datum, Stunde)
