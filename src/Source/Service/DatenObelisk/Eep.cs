@@ -20,8 +20,8 @@ namespace DatenObelisk
         private const int AdrEnde = AdrProgramme + OffsSchaltbefehle + AnzSB * LenSB;
         private const int TypStart = 0x01;          // Startbefehl, Byte 8-9 = Adresse des ersten Schaltbefehls
 
-        private const int ErrKennung = 125;          // keine Obelisk-Daten
-        private const int ErrCheckSum = 127;         // Prüfsummenfehler
+        private const int ErrKennung = 125;         // keine Obelisk-Daten
+        private const int ErrCheckSum = 127;        // Prüfsummenfehler
 
         public int adrOption;
         public int adrEinstellungen;
