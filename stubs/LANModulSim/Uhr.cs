@@ -118,6 +118,7 @@ namespace LANModulSim
                     kr.seit = Zeit.Date;
                     return kopf + "00";
                 case "6252":    // Abbild an das Modul senden (das Modul führt es aus)
+                    return "617200";
                 case "6145":    // Senden an das Modul wieder aus
                     return kopf + "00";
             }
