@@ -86,7 +86,8 @@ namespace LANModulSim
                 while ((n = ns.Read(buf, 0, buf.Length)) > 0)
                 {
                     rest += Encoding.ASCII.GetString(buf, 0, n);
-                    rest = rest.Substring(Math.Max(0, rest.IndexOfAny(new char[] { 'T', 'K' })));
+                    l = rest.IndexOfAny(new char[] { 'T', 'K' });
+                    rest = l < 0 ? "" : rest.Substring(l);
                     // Kommando: T/K, 2 Hex-Ziffern N, 2N Hex-Ziffern; was bis zum nächsten T/K folgt, gehört dazu (T016158)
                     while (rest.Length >= 3 && rest.Length >= (l = 3 + 2 * Convert.ToInt32(rest.Substring(1, 2), 16)))
                     {
