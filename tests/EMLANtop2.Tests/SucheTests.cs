@@ -20,6 +20,7 @@ public class SucheTests : IDisposable
     public SucheTests()
     {
         Form1.mode = Form1.Mode.START;
+        Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de-DE");
         // offene Dialoge (auch MessageBoxen) bedienen, während der Test wartet
         dialogTimer.Interval = 100;
         dialogTimer.Tick += delegate
