@@ -52,7 +52,7 @@ public class SucheTests : IDisposable
             Program.myForm.Close();
             Program.myForm.Dispose();
         }
-        Form1.eth.CloseNet();
+        if (Form1.eth != null) Form1.eth.CloseNet();
         if (sim != null) sim.Dispose();
     }
 
