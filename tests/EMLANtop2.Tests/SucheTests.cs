@@ -53,6 +53,7 @@ public class SucheTests : IDisposable
             Program.myForm.Dispose();
         }
         if (Form1.eth != null) Form1.eth.CloseNet();
+        Form1.eth = null;
         if (sim != null) sim.Dispose();
     }
 
@@ -73,6 +74,7 @@ public class SucheTests : IDisposable
     // Form1 so, wie Program sie erzeugt
     private static void StarteProgramm()
     {
+        Form1.eth = null;       // sonst fragen die Handler von UhrSetzen schon beim Erzeugen den Bus (alte Form1)
         Program.myForm = new Form1();
         Program.myForm.Show();
     }
