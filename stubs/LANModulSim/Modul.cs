@@ -18,6 +18,9 @@ namespace LANModulSim
         public List<string> Log = new List<string>();      // jedes empfangene Kommando
 
         private const double WARTEN = 0.5, DAUER = 4.0;     // Sekunden einer simulierten Übertragung zwischen Modul und Uhr
+        // Bytes je gelesenem Block (§6). Achtung: ein Rahmen über 95 Zeichen hat ein Längenzeichen über 127,
+        // das EtherNet (ASCII) als '?' liest – die Antwort kommt dann erst nach dem Timeout an.
+        private const int LESEBLOCK = 64;
 
         private TcpListener horcher;
         private List<TcpClient> verbindungen = new List<TcpClient>();
@@ -219,9 +222,9 @@ namespace LANModulSim
                     return "00";
                 case "52":      // 01, solange die Uhr noch an das Modul sendet
                     return (DateTime.Now - empfStart).TotalSeconds < WARTEN + DAUER ? "01" : "00";
-                case "4C":      // Block des von der Uhr gesendeten Abbilds lesen: AAAA + 64 Bytes
+                case "4C":      // Block des von der Uhr gesendeten Abbilds lesen: AAAA + LESEBLOCK Bytes
                     StringBuilder sb = new StringBuilder("00" + daten.Substring(4, 4));
-                    for (int i = 0; i < 64; i++)
+                    for (int i = 0; i < LESEBLOCK; i++)
                         sb.Append(Uhr.B(empfDaten.TryGetValue(adr + i, out byte b) ? b : 0xFF));
                     return sb.ToString();
             }
