@@ -86,8 +86,17 @@ namespace LANModulSim
             try
             {
                 NetworkStream ns = c.GetStream();
-                while ((n = ns.Read(buf, 0, buf.Length)) > 0)
+                while (true)
                 {
+                    if (rest.Length >= 3 && !c.Client.Poll(300000, SelectMode.SelectRead))
+                    {
+                        // kürzer als angegeben (IP-Setzen: K13 mit "192.168.20.55.08"): was da ist, ist das Kommando
+                        Ausfuehren(rest, ns);
+                        rest = "";
+                        continue;
+                    }
+                    if ((n = ns.Read(buf, 0, buf.Length)) <= 0)
+                        break;
                     rest += Encoding.ASCII.GetString(buf, 0, n);
                     l = rest.IndexOfAny(new char[] { 'T', 'K' });
                     rest = l < 0 ? "" : rest.Substring(l);
