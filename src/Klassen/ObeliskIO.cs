@@ -80,11 +80,22 @@ namespace LAN_Modul
             eep.SetAdressen();
             for (int adr = 0; adr < eep.adrEnde; adr += BLOCK)
             {
-                string a = traffic.WriteandReadBUS("K04464C" + adr.ToString("X4"), 10000, null);
-                if (abbruch || !a.StartsWith("6B4600" + adr.ToString("X4")) || a.Length < 10 + 2 * BLOCK) return false;
+                string a = LeseBlock(adr);
+                if (abbruch || !a.StartsWith("6B4600" + adr.ToString("X4"))) return false;
                 for (int i = 0; i < BLOCK; i++) ob.PutByteInBuffer(adr + i, Convert.ToByte(a.Substring(10 + 2 * i, 2), 16));
             }
             return true;
+        }
+
+        // Die Antwort (6B4600 AAAA + 64 Bytes = 138 Zeichen) ist länger, als ihr Längenzeichen (ASCII: 32 + L <= 127)
+        // angeben kann; WriteandReadBUS würde bis zum Timeout warten. Daher hier auf die volle Länge warten.
+        string LeseBlock(int adr)
+        {
+            EtherNet.ClearRX();
+            Form1.eth.WriteNet("K04464C" + adr.ToString("X4"));
+            for (DateTime bis = DateTime.Now.AddSeconds(10); DateTime.Now < bis; System.Threading.Thread.Sleep(1))
+                if (EtherNet.rxString.Length >= 11 + 2 * BLOCK) return EtherNet.rxString.Substring(1);
+            return "";
         }
     }
 }

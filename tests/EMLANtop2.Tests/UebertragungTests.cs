@@ -18,6 +18,7 @@ public class UebertragungTests : IClassFixture<UhrVerbindung>
     public UebertragungTests(UhrVerbindung v)
     {
         this.v = v;
+        Program.myForm.TabControl1.SelectedIndex = 2;      // Datenübertragung: der Monitor fragt nicht dazwischen
         uo = (UhrObelisk)Program.myForm.Controls.Find("uhrObelisk1", true)[0];
         Directory.CreateDirectory(ordner);
     }
@@ -56,7 +57,11 @@ public class UebertragungTests : IClassFixture<UhrVerbindung>
         };
         t.Start();
         Aufruf(handler);
-        if (danach != null) Aufruf(danach);
+        if (danach != null)
+        {
+            Assert.True(uo.UebertragungLaeuft);
+            Aufruf(danach);
+        }
         for (DateTime bis = DateTime.Now.AddSeconds(60); uo.UebertragungLaeuft && DateTime.Now < bis; Thread.Sleep(10))
             Application.DoEvents();
         t.Stop();
