@@ -17,7 +17,7 @@ namespace LANModulSim
     {
         public List<string> Log = new List<string>();      // jedes empfangene Kommando
 
-        private const double WARTEN = 0.5, DAUER = 4.0;     // Sekunden einer simulierten Übertragung zwischen Modul und Uhr
+        private const double WARTEN = 0.5, DAUER = 10.0;    // Sekunden einer simulierten Übertragung zwischen Modul und Uhr
         // Bytes je gelesenem Block (§6). Achtung: ein Rahmen über 95 Zeichen hat ein Längenzeichen über 127,
         // das EtherNet (ASCII) als '?' liest – die Antwort kommt dann erst nach dem Timeout an.
         private const int LESEBLOCK = 64;
