@@ -18,6 +18,7 @@ public class UhrVerbindung : IDisposable
     {
         Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
         modul.Start();
+        Form1.eth = null;       // wie beim Programmstart: noch keine Verbindung einer früheren Form1
         Program.myForm = new Form1();
         Form1.eth.OpenNet("127.0.0.1", 10001);
         Program.myForm.SwitchUhr2LANMode();

@@ -14,6 +14,7 @@ public class SpracheTests
     {
         Thread.CurrentThread.CurrentUICulture = new CultureInfo("de-DE");
         Form1.mode = Form1.Mode.START;
+        Form1.eth = null;       // wie beim Programmstart: noch keine Verbindung einer früheren Form1
         Program.myForm = new Form1();
         ToolStripMenuItem datei = (ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[0];
         ToolStripMenuItem sprache = (ToolStripMenuItem)((ToolStripMenuItem)Program.myForm.MainMenuStrip.Items[1]).DropDownItems[0];
