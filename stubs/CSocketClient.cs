@@ -65,7 +65,9 @@ namespace SocketSystem
             }
             catch (Exception ex)
             {
-                if (!schliessen && errorHandler != null)
+                // beim Programmende bricht mono den Lese-Thread ab: das ist kein Fehler der Verbindung
+                bool abgebrochen = (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0;
+                if (!schliessen && !abgebrochen && errorHandler != null)
                     errorHandler(this, ex);
             }
         }
