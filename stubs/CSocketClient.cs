@@ -13,7 +13,6 @@ namespace SocketSystem
         public delegate void ERROR_HANDLER(CSocketClient pSocket, Exception pException);
 
         private byte[] rawBuffer;
-        private object userArg;
         private MESSAGE_HANDLER messageHandler;
         private CLOSE_HANDLER closeHandler;
         private ERROR_HANDLER errorHandler;
@@ -25,7 +24,6 @@ namespace SocketSystem
                              CLOSE_HANDLER closeHandler, ERROR_HANDLER errorHandler)
         {
             rawBuffer = new byte[rawBufferSize];
-            this.userArg = userArg;
             this.messageHandler = messageHandler;
             this.closeHandler = closeHandler;
             this.errorHandler = errorHandler;
