@@ -58,14 +58,15 @@ namespace SocketSystem
                 int anzahl;
                 while ((anzahl = ns.Read(rawBuffer, 0, rawBuffer.Length)) > 0)
                     messageHandler(this, anzahl);
-                if (!schliessen && closeHandler != null)
+                if (!schliessen && ns == stream && closeHandler != null)
                     closeHandler(this);
             }
             catch (Exception ex)
             {
                 // beim Programmende bricht mono den Lese-Thread ab: das ist kein Fehler der Verbindung
                 bool abgebrochen = (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0;
-                if (!schliessen && !abgebrochen && errorHandler != null)
+                // eine Verbindung, die dieser Client selbst geschlossen oder ersetzt hat, meldet nichts
+                if (!schliessen && ns == stream && !abgebrochen && errorHandler != null)
                     errorHandler(this, ex);
             }
         }

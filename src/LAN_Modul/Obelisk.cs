@@ -98,7 +98,7 @@ namespace LAN_Modul
 			else {
 				MessageBox.Show(
 					et.GetErrtext(dt.error),
-					et.GetErrtext(13),MessageBoxButtons.OK, MessageBoxIcon.Error);
+					ml.ml_string(8, "Fehler"),MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			return 1;
 		}

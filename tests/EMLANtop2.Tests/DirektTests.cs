@@ -28,6 +28,7 @@ public class UhrVerbindung : IDisposable
 
     public void Dispose()
     {
+        Program.myForm.RefreshTimerCnt = 0;     // ihr tickTimer läuft weiter und fragte sonst später mit der Verbindung des nächsten Tests den Monitor ab
         Form1.eth.CloseNet();
         modul.Dispose();
         Program.myForm.Dispose();

@@ -9,7 +9,7 @@ using CustomStorage;
 using LAN_Modul;
 using Xunit;
 
-// J1, J2, J3, J10: Modul und Uhren finden, Uhr wählen, neue IP-Adresse des Moduls
+// J1, J2, J3, J9–J13: Modul und Uhren finden, Uhr wählen, Such-Art, neue IP-Adresse des Moduls, Menüs DEBUG, Hilfe, Datei
 public class SucheTests : IDisposable
 {
     private LANModulSim.Modul sim;
@@ -49,6 +49,7 @@ public class SucheTests : IDisposable
         dialogTimer.Stop();
         if (Program.myForm != null && !Program.myForm.IsDisposed)
         {
+            Program.myForm.RefreshTimerCnt = 0;     // ihr tickTimer läuft weiter und fragte sonst später mit der Verbindung des nächsten Tests den Monitor ab
             Program.myForm.Close();
             Program.myForm.Dispose();
         }
@@ -99,6 +100,22 @@ public class SucheTests : IDisposable
     {
         Liste.SelectedIndex = index;
         typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Liste, new object[] { EventArgs.Empty });
+    }
+
+    // Programm mit dem Modul-Ersatz starten, Modul und erste Uhr wählen: der Monitor ist sichtbar
+    private void UhrGewaehlt()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        StarteModul("8:12345678", "33:87654321");
+        StarteProgramm();
+        Warten(() => Liste.Items.Count == 1, 10000);
+        Waehlen(0);
+        Waehlen(0);
+    }
+
+    private static ToolStripMenuItem Menue(string name)
+    {
+        return (ToolStripMenuItem)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Program.myForm);
     }
 
     private static string Hex(string s)
@@ -193,5 +210,95 @@ public class SucheTests : IDisposable
         ((Button)Program.myForm.ucFindXP1.Controls["bIPAddr"]).PerformClick();
         Assert.Contains("K1349" + Hex("192.168.001.077.08"), sim.Log);
         Warten(() => Liste.Items.Count == 1, 10000);    // danach wird neu gesucht
+    }
+
+    // J9: Such-Art speichert die neue Adresse und sucht dort neu; Uhr(en) neu suchen listet die Uhren wieder
+    [Fact]
+    public void SuchArtSuchtUnterNeuerAdresseUndUhrenWerdenNeuGesucht()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        StarteModul("8:12345678", "33:87654321");
+        dialog = delegate(Form f)
+        {
+            if (!(f is FSuche)) return;
+            f.Controls["tBxAdresse"].Text = "127.000.000.001";
+            ((Button)f.Controls["bOK"]).PerformClick();
+        };
+        StarteProgramm();
+        Warten(() => Liste.Items.Count == 1, 10000);
+
+        Menue("suchArtToolStripMenuItem").PerformClick();
+        Assert.Equal("127.000.000.001", new ApplicationStorage()[UCSuche.ADRESSE]);
+        Warten(() => Liste.Items.Count == 1, 10000);
+        Assert.Contains("127.000.000.001", (string)Liste.Items[0]);
+
+        Waehlen(0);
+        Waehlen(0);
+        Menue("tSMIAuswahlUhr").PerformClick();
+        Assert.True(Program.myForm.ucFindXP1.Visible);
+        Assert.Equal(2, Liste.Items.Count);
+        Assert.False(Program.myForm.ucFindXP1.XPWahl);
+    }
+
+    // J10, DEBUG › IP-Setzen: erreicht das Modul unter der eingestellten Adresse, ohne Fehlermeldung
+    [Fact]
+    public void IPSetzenErreichtDasModulOhneMeldung()
+    {
+        Speichern("IPSetzenAdresse", "127.0.0.1");
+        UhrGewaehlt();
+
+        Menue("iPSetzenToolStripMenuItem").PerformClick();
+        Stopwatch sw = Stopwatch.StartNew();
+        Warten(() => meldungen.Count > 0 || sw.ElapsedMilliseconds > 1000, 2000);
+        Assert.Contains("K1349" + Hex("192.168.20.55.08"), sim.Log);
+        Assert.Empty(meldungen);
+    }
+
+    // J11: DEBUG › EW vorhanden zeigt die Kanäle 5–8 und verbirgt sie wieder
+    [Fact]
+    public void EWVorhandenZeigtUndVerbirgtKanaele5bis8()
+    {
+        UhrGewaehlt();
+        ToolStripMenuItem ew = Menue("eWVorhandenToolStripMenuItem");
+        ew.PerformClick();
+        Assert.True(ew.Checked);
+        Assert.True(Program.myForm.uhrMonitor1.chInfo[5].Visible && Program.myForm.uhrMonitor1.chInfo[8].Visible);
+        ew.PerformClick();
+        Assert.False(Program.myForm.uhrMonitor1.chInfo[5].Visible || Program.myForm.uhrMonitor1.chInfo[8].Visible);
+        Assert.True(Program.myForm.uhrMonitor1.chInfo[4].Visible);
+    }
+
+    // J12: Hilfe › Über... zeigt Produktname und Version
+    [Fact]
+    public void UeberZeigtProduktUndVersion()
+    {
+        StarteProgramm();
+        Menue("überToolStripMenuItem").PerformClick();
+        AboutBox1 about = (AboutBox1)new List<Form>(EnumerateForms()).Find(f => f is AboutBox1);
+        try
+        {
+            Assembly a = typeof(Form1).Assembly;
+            Assert.Equal(((AssemblyProductAttribute)Attribute.GetCustomAttribute(a, typeof(AssemblyProductAttribute))).Product, about.Controls.Find("lProdukt", true)[0].Text);
+            Assert.Equal("Version " + a.GetName().Version, about.Controls.Find("lVersion", true)[0].Text);
+        }
+        finally
+        {
+            about.Dispose();
+        }
+    }
+
+    // J13: Datei › Beenden schliesst das Fenster und beendet die Suche
+    [Fact]
+    public void BeendenSchliesstFensterUndSuche()
+    {
+        Speichern(UCSuche.ADRESSE, "127.0.0.1");
+        StarteModul("8:12345678");
+        StarteProgramm();
+        Warten(() => Program.myForm.ucFindXP1.Controls["pSuch"].Visible, 10000);
+
+        Menue("tSMIBeenden").PerformClick();
+        Thread t = (Thread)typeof(UCFindXP1).GetField("suchThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Program.myForm.ucFindXP1);
+        Assert.False(t.IsAlive);
+        Assert.True(Program.myForm.IsDisposed);
     }
 }

@@ -119,10 +119,12 @@ namespace LAN_Modul
             TerminateThread();
             Form1.eth.CloseNet();
 
-            FIPAddr f = new FIPAddr(adresse);
-            f.MyIPAddr = adresse;
-            f.MyIPPort = PORT;
-            f.ShowDialog(this);
+            using (FIPAddr f = new FIPAddr(adresse))
+            {
+                f.MyIPAddr = adresse;
+                f.MyIPPort = PORT;
+                f.ShowDialog(this);
+            }
 
             DoRestart();
         }
