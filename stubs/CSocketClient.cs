@@ -17,8 +17,7 @@ namespace SocketSystem
         private CLOSE_HANDLER closeHandler;
         private ERROR_HANDLER errorHandler;
         private TcpClient tcpClient;
-        private NetworkStream stream;
-        private volatile bool schliessen;
+        private volatile NetworkStream stream;     // null nach Disconnect
 
         public CSocketClient(int rawBufferSize, object userArg, MESSAGE_HANDLER messageHandler,
                              CLOSE_HANDLER closeHandler, ERROR_HANDLER errorHandler)
@@ -43,7 +42,6 @@ namespace SocketSystem
             tcpClient = new TcpClient();
             tcpClient.Connect(ipAddress, port);
             stream = tcpClient.GetStream();
-            schliessen = false;
             Thread leser = new Thread(Empfangen);
             leser.IsBackground = true;
             leser.Name = "CSocketClient";
@@ -58,7 +56,7 @@ namespace SocketSystem
                 int anzahl;
                 while ((anzahl = ns.Read(rawBuffer, 0, rawBuffer.Length)) > 0)
                     messageHandler(this, anzahl);
-                if (!schliessen && ns == stream && closeHandler != null)
+                if (ns == stream && closeHandler != null)
                     closeHandler(this);
             }
             catch (Exception ex)
@@ -66,7 +64,7 @@ namespace SocketSystem
                 // beim Programmende bricht mono den Lese-Thread ab: das ist kein Fehler der Verbindung
                 bool abgebrochen = (Thread.CurrentThread.ThreadState & ThreadState.AbortRequested) != 0;
                 // eine Verbindung, die dieser Client selbst geschlossen oder ersetzt hat, meldet nichts
-                if (!schliessen && ns == stream && !abgebrochen && errorHandler != null)
+                if (ns == stream && !abgebrochen && errorHandler != null)
                     errorHandler(this, ex);
             }
         }
@@ -83,7 +81,7 @@ namespace SocketSystem
 
         public void Disconnect()
         {
-            schliessen = true;
+            stream = null;
             if (tcpClient != null)
             {
                 tcpClient.Close();
