@@ -94,7 +94,7 @@ namespace DatenObelisk {
 					eeprom.SetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 5, favorit[i].stadt.zeitZone);
 					string EW = favorit[i].stadt.name;
 					for(int j=0; j<EW.Length-1; j++) {
-						eeprom.SetByte(adrEep+AdrName, EW[j]);
+						eeprom.SetByte(adrEep+AdrName, EW[j] & 0x7F);
 						AdrName++;
 					}
 					eeprom.SetByte(adrEep+AdrName, EW[EW.Length-1] | 128);

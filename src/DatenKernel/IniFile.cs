@@ -51,7 +51,7 @@ namespace Ini
 
 		public bool ReadBool(string Section, string Key, bool def)
 		{
-			string value = IniReadValue(Section, Key, def.ToString());
+			string value = IniReadValue(Section, Key, def ? "1" : "0");
 			return !value.Equals("0");
 		}
 

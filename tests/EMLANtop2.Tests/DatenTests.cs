@@ -78,6 +78,30 @@ public class DatenTests
         Assert.Equal(125, Lesen(programme, new Data()));
     }
 
+    // Texte mit Umlaut (Ort, Favorit) werden im Abbild nicht abgeschnitten, nur das Zeichen hat 7 Bit
+    [Fact]
+    public void TexteMitUmlautNichtAbgeschnitten()
+    {
+        Data dt = new Data();
+        dt.GetOT2(Tr644);
+        dt.location.stadt.name = "München";
+        dt.fav.favorit[0].stadt.name = "Zürich";
+
+        Data zurueck = new Data();
+        Assert.Equal(0, Lesen(Abbild(dt), zurueck));
+        Assert.Matches("^M.nchen$", zurueck.location.stadt.name);
+        Assert.Matches("^Z.rich$", zurueck.fav.favorit[0].stadt.name);
+    }
+
+    // fehlt "Erw" in der OT2, bleibt die Erweiterung aus
+    [Fact]
+    public void OT2OhneErwOhneErweiterung()
+    {
+        Data dt = new Data();
+        Assert.Equal(0, dt.GetOT2(Datei(File.ReadAllText(Tr644).Replace("Erw=1\n", ""))));
+        Assert.False(dt.setting.erweiterung);
+    }
+
     [Theory]
     [InlineData("Name=OBELISK\nCompany=Zalriza\nDevice=8\n[Info]\nError=0", 141)]
     [InlineData("Name=OBELISK top2\nCompany=Zalriza\nDevice=8\n[Info]\nError=1", 143)]

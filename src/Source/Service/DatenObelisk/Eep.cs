@@ -100,14 +100,14 @@ namespace DatenObelisk
             return eeprom[adr] != 0;
         }
 
-        // Zeichen, beim letzten ist Bit 7 gesetzt; leerer Text = 0x80
+        // Zeichen mit 7 Bit, beim letzten ist Bit 7 gesetzt; leerer Text = 0x80
         //---------------------------------------------------------
         public void SetString(int adr, string text)
         {
             if (text.Length == 0)
                 text = "\0";
             for (int i = 0; i < text.Length - 1; i++)
-                eeprom[adr + i] = (byte)text[i];
+                eeprom[adr + i] = (byte)(text[i] & 0x7F);
             eeprom[adr + text.Length - 1] = (byte)(text[text.Length - 1] | 0x80);
         }
 
