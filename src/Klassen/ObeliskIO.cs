@@ -65,7 +65,7 @@ namespace LAN_Modul
 
         bool Senden(string s)
         {
-            if (traffic.WriteandReadBUS(s, 10000, null).StartsWith("6B4600")) return true;
+            if (traffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null).StartsWith("6B4600")) return true;
             MessageBox.Show(et.GetErrtext(20), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
         }

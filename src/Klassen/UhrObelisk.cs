@@ -114,7 +114,7 @@ namespace LAN_Modul
                 tBx_Empfange.Text =String.Format(MultiLang.ml.ml_string(255,"Daten von der Uhr holen und in\r\n{0}\r\nspeichern"), obelisk1.GetFilename);
                 ShowSTartPanels(false); this.Update();
                 string s = "T026252"; //Befehl zum Modul: Obelisk - prog+Einst an PC übertragen nach 2 s (T026252)
-                if(ocheckAnswer(ntraffic.WriteandReadBUS(s, 10000, null), false)== true)
+                if(ocheckAnswer(ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null), false)== true)
                 {
                     wait4BufferReadyTimer.Interval = 2000; //warte zuerst 2 sek., bevor mit dem Abfragen angefangen wird.
                     wait4BufferReadyTimer.Start();
@@ -139,7 +139,7 @@ namespace LAN_Modul
             if(threadRuns==false)
             {
                 String s = "K024641";
-                String aw = ntraffic.WriteandReadBUS(s, 10000, null); //Datentransfer an LAN wird abgebrochen
+                String aw = ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null); //Datentransfer an LAN wird abgebrochen
                                                                    //wobei die übertragenen Daten im LAN bleiben.
             }
             else
@@ -159,7 +159,7 @@ namespace LAN_Modul
             else if (allRead == (int)Rx_allread.START)
             {
                 String s = "T026145"; //Befehl zum LANModul: an PC senden wieder AUS
-                String aw = ntraffic.WriteandReadBUS(s, 10000, null);
+                String aw = ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null);
             }
             pEmpfUhr.Visible = false; wait4BufferReadyTimer.Stop(); ShowSTartPanels(true); UebertragungAktiv(false);
         }
@@ -173,7 +173,7 @@ namespace LAN_Modul
         private void waitForBufferReadyTimer_Tick(object sender, EventArgs e)
         {
             int lastaddr; string s = "K024652";
-            if ((lastaddr = wait4AnswerOK(ntraffic.WriteandReadBUS(s, 10000, null), wait4BufferReadyTimer, true)) == (int)Wait4Answ_Err.OK) 
+            if ((lastaddr = wait4AnswerOK(ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null), wait4BufferReadyTimer, true)) == (int)Wait4Answ_Err.OK) 
             {
                 Console.WriteLine(" OK");
                 wait4BufferReadyTimer.Stop();
@@ -221,7 +221,7 @@ namespace LAN_Modul
             {
                 int lastaddr;
                 string s = "K024657";
-                if ((lastaddr = wait4AnswerOK(ntraffic.WriteandReadBUS(s, 10000, null), wait4DataInUhrTimer, false)) == (int)Wait4Answ_Err.OK)
+                if ((lastaddr = wait4AnswerOK(ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null), wait4DataInUhrTimer, false)) == (int)Wait4Answ_Err.OK)
                 {
                     wait4DataInUhrTimer.Stop(); pSend2Uhr.Visible = false; ShowSTartPanels(true);
                     Console.WriteLine(" OK - alles in der Uhr");

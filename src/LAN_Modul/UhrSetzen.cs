@@ -155,7 +155,7 @@ namespace LAN_Modul
                   dateTimePicker1.Value.Day.ToString("X2") + dateTimePicker1.Value.Hour.ToString("X2") +
                   dateTimePicker1.Value.Minute.ToString("X2") + dateTimePicker1.Value.Second.ToString("X2");
 
-            if (checkAnswer(traffic.WriteandReadBUS(cmd, 10000), false))
+            if (checkAnswer(traffic.WriteandReadBUS(cmd, Timeouts.tBusCmdWait), false))
             {
                 ButtonBlink(bSendDT);
             }
@@ -198,7 +198,7 @@ namespace LAN_Modul
 					return;
 				}
 			}
-            if (checkAnswer(traffic.WriteandReadBUS(cmd, 10000), false))
+            if (checkAnswer(traffic.WriteandReadBUS(cmd, Timeouts.tBusCmdWait), false))
             {
                 ButtonBlink(bSendP);
             }
@@ -236,7 +236,7 @@ namespace LAN_Modul
                 cmd = "T04614B" + selch.ToString("X2") + "00";
             }
 
-            if (checkAnswer(traffic.WriteandReadBUS(cmd, 10000), false))
+            if (checkAnswer(traffic.WriteandReadBUS(cmd, Timeouts.tBusCmdWait), false))
             {
                 ButtonBlink(bSendHD);
             }
@@ -251,7 +251,7 @@ namespace LAN_Modul
             string cmd;
             int selch = GetSelectedChannel(cbKanalS);
             cmd = "T046153" + selch.ToString("X2") + cbActionS.SelectedIndex.ToString("X2");
-            if (checkAnswer(traffic.WriteandReadBUS(cmd, 10000), false))
+            if (checkAnswer(traffic.WriteandReadBUS(cmd, Timeouts.tBusCmdWait), false))
             {
                 ButtonBlink(bSendS);
             }
@@ -266,7 +266,7 @@ namespace LAN_Modul
             // Queryformat      : T046142<channel><value>
             int selch = GetSelectedChannel(cbKanalB);
             cmd = "T046142" + selch.ToString("00") + "00";
-            if (checkAnswer(traffic.WriteandReadBUS(cmd, 10000), false))
+            if (checkAnswer(traffic.WriteandReadBUS(cmd, Timeouts.tBusCmdWait), false))
             {
                 ButtonBlink(bSendB);
             }
@@ -507,7 +507,7 @@ namespace LAN_Modul
 		private void bTasteSend_Click(object sender, EventArgs e)
 		{
 			string cmd = "K0154"; // Feste, gleiche Länge
-			string respond = traffic.WriteandReadBUS(cmd, 500); // nach Taste holen 500ms
+			string respond = traffic.WriteandReadBUS(cmd, Timeouts.tXportAnswer); // nach Taste holen 500ms
 			if (!respond.Equals(""))
 			{
 				if (respond.Length == 6)

@@ -127,7 +127,7 @@ namespace LAN_Modul
             CallBack_Bus cbb = new CallBack_Bus(Program.myForm.ucFindXP1.UpdateProgressbar);
 
             strCmd = "T02624C";     // alle touch-Uhren anzeigen
-            srecv = WriteandReadBUS(strCmd,10000,cbb);
+            srecv = WriteandReadBUS(strCmd,Timeouts.tBusSeriunumWait,cbb);
             
             strCmd = "";
             int count = 0;
@@ -142,7 +142,7 @@ namespace LAN_Modul
                         break;
 }
                 }
-                srecv = WriteandReadBUS(strCmd,10000,cbb);
+                srecv = WriteandReadBUS(strCmd,Timeouts.tBusSeriunumWait,cbb);
             }
             alleUhren.Anzahl = count;
 
@@ -154,7 +154,7 @@ namespace LAN_Modul
             string strCmd,answer;
 
             strCmd = "T0661" + "4C" + alleUhren.GetSerinum(nbr).ToString("X8");
-            answer = WriteandReadBUS(strCmd, 10000,null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait,null);
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("616C"))
             {
                 if (answer.Substring(4, 2).Equals("00"))
@@ -168,7 +168,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T016158";                 // Switch to Release 
-            answer = WriteandReadBUS(strCmd, 10000, null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
         }
 
         public string ReadVersion()
@@ -176,7 +176,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "K0156";              // Version lesen
-            answer = WriteandReadBUS(strCmd,10000,null);
+            answer = WriteandReadBUS(strCmd,Timeouts.tBusCmdWait,null);
 
              if (answer.Equals("") || answer.Length < 23)
                  return "0.0";
@@ -191,7 +191,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "K024E47";              // Kommando zum Lesen Modul Name
-            answer = WriteandReadBUS(strCmd, 500, null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tXportAnswer, null);
             
             if (answer.Equals("") || answer.Length < 4 || !(answer.Substring(0, 4).Equals("6B4E")))
                 return "NOLANC ";
@@ -209,7 +209,7 @@ namespace LAN_Modul
             string strCmd = "K174E53";              // Kommando zum Schreiben Modul Name
             strCmd += test;
 
-            string answer = WriteandReadBUS(strCmd, 10000, null);         
+            string answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);         
             return answer;
         }
 
@@ -218,7 +218,7 @@ namespace LAN_Modul
            string strCmd, answer;
 
             strCmd = "T02625A";              // Zeit lesen
-            answer = WriteandReadBUS(strCmd, 10000,null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait,null);
             
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("627A"))
                 return answer.Substring(4, 12);
@@ -231,7 +231,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T036249" + welche.ToString("X2");
-            answer = WriteandReadBUS(strCmd,10000,null);
+            answer = WriteandReadBUS(strCmd,Timeouts.tBusCmdWait,null);
             
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("6269"))
             {
@@ -245,7 +245,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T02624B";              
-            answer = WriteandReadBUS(strCmd,10000,null);
+            answer = WriteandReadBUS(strCmd,Timeouts.tBusCmdWait,null);
             
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("626B"))
             {
@@ -259,7 +259,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T03624E" + kanal.ToString("X2");
-            answer = WriteandReadBUS(strCmd, 10000, null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
 
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("626E"))
             {
@@ -273,7 +273,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T036242" + kanal.ToString("X2");
-            answer = WriteandReadBUS(strCmd, 10000, null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
             
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("6262"))
             {
@@ -287,7 +287,7 @@ namespace LAN_Modul
             string strCmd, answer;
 
             strCmd = "T026250";
-            answer = WriteandReadBUS(strCmd, 10000, null);
+            answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
 
             if (!answer.Equals("") && answer.Substring(0, 4).Equals("6270"))
             {
@@ -302,7 +302,7 @@ namespace LAN_Modul
             string strCmd = "K1349";              
             strCmd += test;
 
-            string answer = WriteandReadBUS(strCmd, 10000, null);
+            string answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
             return answer;
         }
 
