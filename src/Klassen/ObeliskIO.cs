@@ -37,7 +37,7 @@ namespace LAN_Modul
             if (obelisk.ReadProg() == 0) return false;
             if (Konfig.device != Form1.GeraeteNr)
             {
-                MessageBox.Show(String.Format(et.GetErrtext(21), obelisk.GetFilename), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(String.Format(et.GetErrtext((int)ERRORMESSAGES.WRONGUHRINFILE), obelisk.GetFilename), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
             Eep eep = new Eep();
@@ -66,7 +66,7 @@ namespace LAN_Modul
         bool Senden(string s)
         {
             if (traffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null).StartsWith("6B4600")) return true;
-            MessageBox.Show(et.GetErrtext(20), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(et.GetErrtext((int)ERRORMESSAGES.UEBERTRAGUNGERROR), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
             return false;
         }
 

@@ -194,7 +194,7 @@ namespace LAN_Modul
                 if (maxWait == 10)
                 {
                     wait4BufferReadyTimer.Stop();
-                    MessageBox.Show(et.GetErrtext(26), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(et.GetErrtext((int)Wait4Answ_Err.TIMEOVERFLOW), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace LAN_Modul
                 else if (lastaddr == (int)Wait4Answ_Err.ERROR)
                 {
                     wait4DataInUhrTimer.Stop(); pSend2Uhr.Visible = false; ShowSTartPanels(true); UebertragungAktiv(false);
-                    MessageBox.Show(et.GetErrtext(27), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(et.GetErrtext((int)Wait4Answ_Err.NOTREADY), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else if (lastaddr == 0xFFFF)
                 {
@@ -270,7 +270,7 @@ namespace LAN_Modul
                 if (maxWait == 10)
                 {
                     wait4DataInPCTimer.Stop();
-                    MessageBox.Show(et.GetErrtext(28), et.GetErrtext(13), 
+                    MessageBox.Show(et.GetErrtext(28), et.GetErrtext((int)ERRORMESSAGES.ERROR), 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ShowSTartPanels(true); UebertragungAktiv(false);
                 }
@@ -297,7 +297,7 @@ namespace LAN_Modul
         {
             if(obeliskIO.ReadAll(obelisk1) == false)
             {
-                MessageBox.Show(et.GetErrtext(29), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(et.GetErrtext((int)Wait4Answ_Err.ERRRONEOUSTRANS), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 allRead = (int)Rx_allread.ABBRUCH;
 
             }
@@ -321,7 +321,7 @@ namespace LAN_Modul
             if (a.Equals(""))
             {
                 tim.Stop();
-                MessageBox.Show(et.GetErrtext(30), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(et.GetErrtext((int)Wait4Answ_Err.NOREPLYRECEIVED), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else if (a.Substring(4, 2).Equals("00")) return (int)Wait4Answ_Err.OK;
             else if (a.Substring(4, 2).Equals("01"))
@@ -344,7 +344,7 @@ namespace LAN_Modul
                     {
                         errNummer = 200;
                     }
-                    MessageBox.Show(et.GetErrtext(errNummer), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(et.GetErrtext(errNummer), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             return (int)Wait4Answ_Err.ERROR;
@@ -354,7 +354,7 @@ namespace LAN_Modul
         {
             if (a.Equals(""))
             {
-                MessageBox.Show(et.GetErrtext(30), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(et.GetErrtext((int)Wait4Answ_Err.NOREPLYRECEIVED), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else if (a.Substring(4, 2).Equals("00"))
             {
@@ -366,7 +366,7 @@ namespace LAN_Modul
             }
             else
             {
-                MessageBox.Show(et.GetErrtext(Int32.Parse(a.Substring(4, 2))) + "\n                   " , et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(et.GetErrtext(Int32.Parse(a.Substring(4, 2))) + "\n                   " , et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             return false;
         }

@@ -40,7 +40,7 @@ namespace LAN_Modul
             {
                 ErrTexte ttt = new ErrTexte();
 
-                MessageBox.Show(e.Message, ttt.GetErrtext(10),MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+                MessageBox.Show(e.Message, ttt.GetErrtext((int)ERRCANTSENDUHR.MESSAGEHANDLER),MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
             }
         }
 
@@ -53,7 +53,7 @@ namespace LAN_Modul
         {
             ErrTexte ttt = new ErrTexte();
 
-            MessageBox.Show(ex.Message, ttt.GetErrtext(11), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+            MessageBox.Show(ex.Message, ttt.GetErrtext((int)ERRCANTSENDUHR.ERRORHANDLER), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
         }
 
         public static void ClearRX()
@@ -86,7 +86,7 @@ namespace LAN_Modul
                 myAddress = hlpIP[0].ToString();
         } catch {
    	        ErrTexte ttt = new ErrTexte();                          
-            MessageBox.Show(ttt.GetErrtext(12), ttt.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+            MessageBox.Show(ttt.GetErrtext((int)ERRCANTSENDUHR.HOSTSTIMMENNICHTUEBEREIN), ttt.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
             myAddress = "127.0.0.1";
 		}
         }

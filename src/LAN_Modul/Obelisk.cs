@@ -75,7 +75,7 @@ namespace LAN_Modul
 				else {
 					MessageBox.Show(
 						et.GetErrtext(dt.error),
-						et.GetErrtext(13),MessageBoxButtons.OK, MessageBoxIcon.Error);
+						et.GetErrtext((int)ERRORMESSAGES.ERROR),MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 			}
 			return 0;

@@ -145,7 +145,7 @@ namespace LAN_Modul
 
             if ((dateTimePicker1.Value.Year < 2010) || (dateTimePicker1.Value.Year > 2099))
             {
-                MessageBox.Show(et.GetErrtext(31), et.GetErrtext(13), MessageBoxButtons.OK,
+                MessageBox.Show(et.GetErrtext((int)E_PRINTYEAR.WRONLYYEAR), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK,
                             MessageBoxIcon.Hand);
                 return;
             }
@@ -185,7 +185,7 @@ namespace LAN_Modul
                 {
 					Console.WriteLine("Ungültiger Wert: " + ex.ToString());
 					
-					MessageBox.Show(et.GetErrtext(32), MultiLang.ml.ml_string(8,"Fehler"), 
+					MessageBox.Show(et.GetErrtext((int)E_TAGESPROG.WRONGVALUE), MultiLang.ml.ml_string(8,"Fehler"), 
 					MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
@@ -193,7 +193,7 @@ namespace LAN_Modul
                 {
                 	Console.WriteLine(MultiLang.ml.ml_string(224,"Ungültiger Wert: ") + ex.ToString());
 					
-					MessageBox.Show(et.GetErrtext(32), et.GetErrtext(13), 
+					MessageBox.Show(et.GetErrtext((int)E_TAGESPROG.WRONGVALUE), et.GetErrtext((int)ERRORMESSAGES.ERROR), 
 					MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return;
 				}
@@ -362,7 +362,7 @@ namespace LAN_Modul
         {
             if (a.Equals(""))
             {
-                MessageBox.Show(et.GetErrtext(39), et.GetErrtext(13), MessageBoxButtons.OK,
+                MessageBox.Show(et.GetErrtext(39), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
             }
             else
@@ -375,7 +375,7 @@ namespace LAN_Modul
                 {
                     return false;
                 }
-                MessageBox.Show(et.GetErrtext(Int32.Parse(a.Substring(4, 2))), et.GetErrtext(13), MessageBoxButtons.OK,
+                MessageBox.Show(et.GetErrtext(Int32.Parse(a.Substring(4, 2))), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK,
                     MessageBoxIcon.Hand);
             }
             return false;

@@ -507,7 +507,7 @@ namespace LAN_Modul
             if (numberOfUhren == 0)
             {
                 ucFindXP1.SwitchPSuch(false);
-                System.Windows.Forms.MessageBox.Show(et.GetErrtext(14),et.GetErrtext(13),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show(et.GetErrtext((int)ERRORMESSAGES.SENDERROR),et.GetErrtext((int)ERRORMESSAGES.ERROR),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
                 eth.CloseNet();
             }            
             else
@@ -615,7 +615,7 @@ namespace LAN_Modul
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show( et.GetErrtext(15),et.GetErrtext(13),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Exclamation );
+                System.Windows.Forms.MessageBox.Show( et.GetErrtext((int)ERRORMESSAGES.CANTSWITCHSTATMOD),et.GetErrtext((int)ERRORMESSAGES.ERROR),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Exclamation );
 
                 ucFindXP1.TerminateThread();
                 Application.Exit();
@@ -629,7 +629,7 @@ namespace LAN_Modul
         {
             if (uhrObelisk1.UebertragungLaeuft)
             {
-                System.Windows.Forms.MessageBox.Show(et.GetErrtext(16),et.GetErrtext(17),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Exclamation);
+                System.Windows.Forms.MessageBox.Show(et.GetErrtext((int)ERRORMESSAGES.CANTSWITCHDURINGTRANS),et.GetErrtext((int)ERRORMESSAGES.ATTENTION),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Exclamation);
                 tabControl1.SelectedIndex = 2;
 
                 return true;
@@ -792,7 +792,7 @@ namespace LAN_Modul
 
             if (fs.DialogResult != System.Windows.Forms.DialogResult.Cancel)
             {
-                System.Windows.Forms.MessageBox.Show(et.GetErrtext(18),et.GetErrtext(19),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(et.GetErrtext((int)ERRORMESSAGES.PROGRAMMWIRDNEUGESTARTET),et.GetErrtext((int)ERRORMESSAGES.INFO),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
                 ucFindXP1.DoRestart();
             }
         }

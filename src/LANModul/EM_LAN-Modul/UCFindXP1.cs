@@ -89,7 +89,7 @@ namespace LAN_Modul
                 SwitchPSuch(false);
                 if (!erreicht)
                 {
-                    MessageBox.Show(String.Format(et.GetErrtext(25), adresse), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(String.Format(et.GetErrtext((int)ERRORMESSAGES.CANTREACH), adresse), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     return;
                 }
                 ipName = name;

@@ -24,7 +24,7 @@ namespace LAN_Modul
             if (gueltig) return String.Format("{0:000}.{1:000}.{2:000}.{3:000}", wert[0], wert[1], wert[2], wert[3]);
 
             ErrTexte et = new ErrTexte();
-            MessageBox.Show(et.GetErrtext(33), et.GetErrtext(13), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(et.GetErrtext(33), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             return "NOIP";
         }
     }
