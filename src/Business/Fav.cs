@@ -89,9 +89,9 @@ namespace DatenObelisk {
 				eeprom.SetByte(adrEep+OffsFavVersion,     0); //RücksortierOption
 				for(int i=0; i<AnzFav; i++) {
 					eeprom.SetWord(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 0, AdrName);
-					eeprom.SetWord(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 2, favorit[i].stadt.laenge);
-					eeprom.SetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 4, favorit[i].stadt.breite);
-					eeprom.SetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 5, favorit[i].stadt.zeitZone);
+					eeprom.SetWord(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritLaenge, favorit[i].stadt.laenge);
+					eeprom.SetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritBreite, favorit[i].stadt.breite);
+					eeprom.SetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritZeitZone, favorit[i].stadt.zeitZone);
 					string EW = favorit[i].stadt.name;
 					for(int j=0; j<EW.Length-1; j++) {
 						eeprom.SetByte(adrEep+AdrName, EW[j] & 0x7F);
@@ -113,9 +113,9 @@ namespace DatenObelisk {
 				int AdrStr;
 				for(int i=0; i<AnzFav; i++) {
 					AdrStr = eeprom.GetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 0);
-					favorit[i].stadt.laenge   = ((Int16)(eeprom.GetWord(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 2)));
-					favorit[i].stadt.breite   = ((SByte)(eeprom.GetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 4)));
-					favorit[i].stadt.zeitZone = eeprom.GetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + 5);
+					favorit[i].stadt.laenge   = ((Int16)(eeprom.GetWord(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritLaenge)));
+					favorit[i].stadt.breite   = ((SByte)(eeprom.GetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritBreite)));
+					favorit[i].stadt.zeitZone = eeprom.GetByte(adrEep+OffsFavoritStadt + i * LenFavoritStadt + OffsFavoritZeitZone);
 					favorit[i].stadt.name     = eeprom.GetString(adrEep+AdrStr);
 				}
 			}

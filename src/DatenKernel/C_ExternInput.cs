@@ -136,11 +136,11 @@ namespace DatenObelisk
 			}
 			
 			eeprom.SetByte(adrEep, code);
-			eeprom.SetByte(adrEep + 1, min);
-			eeprom.SetByte(adrEep + 2, std);
+			eeprom.SetByte(adrEep + OffsExternZeitMin, min);
+			eeprom.SetByte(adrEep + OffsExternZeitStd, std);
 			
 			if( Konfig.ObeliskTyp(0x0005) != 0 ) {
-				eeprom.SetByte(adrEep + 3, sek);
+				eeprom.SetByte(adrEep + OffsExternZeitSek, sek);
 			}
 		}
 		
@@ -152,11 +152,11 @@ namespace DatenObelisk
 		{
 			if( Konfig.ObeliskTyp(0x0002) > 0 || Konfig.ObeliskTyp(0x0003) > 0 || Konfig.ObeliskTyp(0x0005) != 0 ) {
 				int code = eeprom.GetByte(adrEep);
-				int min = eeprom.GetByte(adrEep + 1);
-				int std = eeprom.GetByte(adrEep + 2);
+				int min = eeprom.GetByte(adrEep + OffsExternZeitMin);
+				int std = eeprom.GetByte(adrEep + OffsExternZeitStd);
 				
 				if( Konfig.ObeliskTyp(0x0005) != 0 ) {
-					timerZeit.sek = eeprom.GetByte(adrEep + 3);
+					timerZeit.sek = eeprom.GetByte(adrEep + OffsExternZeitSek);
 				}
 				
 				if (code == 0) {

@@ -223,7 +223,7 @@ namespace DatenObelisk
 			
 			eeprom.SetWord(adrService, service % 8 * 3600);
 			
-			eeprom.SetWord(adrService + 2, service / 8);
+			eeprom.SetWord(adrService + OffsServiceStd, service / 8);
 
 			//Auch beim neuen Obelisk wird die Kanalnummer übergeben und die Kanalnummer im Defaultwert SONDER+1
 			//aktuell bedeutet SONDER+0=Gruppe1 und SONDER+1=Gruppe2
@@ -231,8 +231,8 @@ namespace DatenObelisk
 			{
 				if( Konfig.ObeliskTyp(0x0005) != 0) {
 				
-					eeprom.SetByte(adrKanalOption + 1, kanalFunktion);
-					eeprom.SetByte(adrKanalOption + 2, signalisierung);
+					eeprom.SetByte(adrKanalOption + OffsKanalFunktion, kanalFunktion);
+					eeprom.SetByte(adrKanalOption + OffsKanalSignal, signalisierung);
 				
 					// Auch beim linux-Obelisk wird nun der Funktionsname an den Obelisk gesendet
 					eeprom.SetString(adrKanalName, kanalNameDevice);
@@ -259,7 +259,7 @@ namespace DatenObelisk
 			astro.GetEep(eeprom);
 	
 			service = eeprom.GetWord(adrService) / 3600;
-			service += eeprom.GetWord(adrService + 2) * 8;
+			service += eeprom.GetWord(adrService + OffsServiceStd) * 8;
 
 			//Auch beim neuen Obelisk wird die Kanalnummer übergeben und die Kanalnummer im Defaultwert SONDER+1
 			//aktuell bedeutet SONDER+0=Gruppe1 und SONDER+1=Gruppe2
@@ -267,8 +267,8 @@ namespace DatenObelisk
 			{
 				if( Konfig.ObeliskTyp(0x0005) != 0) {
 
-					kanalFunktion = eeprom.GetByte(adrKanalOption + 1);
-					signalisierung = eeprom.GetByte(adrKanalOption + 2);
+					kanalFunktion = eeprom.GetByte(adrKanalOption + OffsKanalFunktion);
+					signalisierung = eeprom.GetByte(adrKanalOption + OffsKanalSignal);
 					
 					kanalNameDevice = eeprom.GetString(adrKanalName);
 				}

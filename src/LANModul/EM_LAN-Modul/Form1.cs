@@ -389,7 +389,7 @@ namespace LAN_Modul
         {
             // Adresse des Moduls aus den Einstellungen (Vorgabe wie bisher)
             ApplicationStorage appStore = new ApplicationStorage();
-            eth.OpenNet(appStore["IPSetzenAdresse"] == null ? "192.168.20.51" : appStore["IPSetzenAdresse"].ToString(),10001);
+            eth.OpenNet(appStore["IPSetzenAdresse"] == null ? "192.168.20.51" : appStore["IPSetzenAdresse"].ToString(),UCFindXP1.PORT);
 
             string befehl = (commu.WriteModulIPAddr("192.168.20.55.08"));
 
