@@ -139,7 +139,7 @@ namespace LAN_Modul
             if(threadRuns==false)
             {
                 String s = "K024641";
-                String aw = ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null); //Datentransfer an LAN wird abgebrochen
+                ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null); //Datentransfer an LAN wird abgebrochen
                                                                    //wobei die übertragenen Daten im LAN bleiben.
             }
             else
@@ -159,7 +159,7 @@ namespace LAN_Modul
             else if (allRead == (int)Rx_allread.START)
             {
                 String s = "T026145"; //Befehl zum LANModul: an PC senden wieder AUS
-                String aw = ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null);
+                ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null);
             }
             pEmpfUhr.Visible = false; wait4BufferReadyTimer.Stop(); ShowSTartPanels(true); UebertragungAktiv(false);
         }

@@ -14,7 +14,6 @@ namespace LAN_Modul
         private string timerString = "00000000";
         private int zufall = 0;
         private int[] kanalZus = new int[8];
-        private ChannelInfo chi = new ChannelInfo();
         private bool skipHandler = false;
 		private bool updatePCTime = true;
 		
@@ -431,7 +430,7 @@ namespace LAN_Modul
         /// </summary>
         public void ShowAktKanalZustand()
         {
-            ChannelInfo chi = new ChannelInfo();
+            ChannelInfo chi;
             int chIdx = GetSelectedChannel(cbKanalHD);
             chi = Program.myForm.uhrMonitor1.chInfo[chIdx + 1];
             Program.myForm.HolundSetBetriebszeiten(chIdx);
@@ -447,7 +446,7 @@ namespace LAN_Modul
 
         public void ShowAktSonderProgramm()
         {
-            ChannelInfo chi = new ChannelInfo();
+            ChannelInfo chi;
             int chIdxHD = GetSelectedChannel(cbKanalHD);
             int chIdxS = GetSelectedChannel(cbKanalS);
             chi = Program.myForm.uhrMonitor1.chInfo[chIdxS + 1];

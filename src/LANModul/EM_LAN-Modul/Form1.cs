@@ -292,7 +292,6 @@ namespace LAN_Modul
                     tsmi.Checked = true;
                     lang = MultiLang.ml.SupportedCultures[langnbr].ToString();
 
-                    CultureInfo ci = new CultureInfo(lang);
                     appStorage["Language"] = lang;
                     appStorage.Save();
                 }
@@ -391,7 +390,7 @@ namespace LAN_Modul
             ApplicationStorage appStore = new ApplicationStorage();
             eth.OpenNet(appStore["IPSetzenAdresse"] == null ? "192.168.20.51" : appStore["IPSetzenAdresse"].ToString(),UCFindXP1.PORT);
 
-            string befehl = (commu.WriteModulIPAddr("192.168.20.55.08"));
+            commu.WriteModulIPAddr("192.168.20.55.08");
 
             eth.CloseNet();
 
@@ -466,7 +465,6 @@ namespace LAN_Modul
             }
 
             haveEW4 = uhrSetzen2.HolKanalZustaende(ref kanalZustaende);
-            ChannelInfo chInfo = new ChannelInfo();
 
             for (i = 0; i < (haveEW4 ? 8 : 4); i++)
             {
