@@ -52,12 +52,9 @@ namespace LAN_Modul
             errtext[28] = MultiLang.ml.ml_string(213, "Fehler: Zeitüberlauf");
             errtext[(int)Wait4Answ_Err.ERRRONEOUSTRANS] = MultiLang.ml.ml_string(215, "Übertragung vom LAN fehlerhaft");
             errtext[(int)Wait4Answ_Err.NOREPLYRECEIVED] = MultiLang.ml.ml_string(217, " Keine Antwort erhalten ");
-            errtext[(int)E_PRINTYEAR.WRONLYYEAR] =
-
-            MultiLang.ml.ml_string(286, "Ungültiges Jahr!");
+            errtext[(int)E_PRINTYEAR.WRONLYYEAR] = MultiLang.ml.ml_string(286, "Ungültiges Jahr!");
             errtext[(int)E_TAGESPROG.WRONGVALUE] = MultiLang.ml.ml_string(225, "Ungültiger Wert");
-            errtext[33] = MultiLang.ml.ml_string(
-        288, "Ungültige IP-Adresse");
+            errtext[33] = MultiLang.ml.ml_string(288, "Ungültige IP-Adresse");
         }
 
          protected virtual void ml_UpdateControls()
