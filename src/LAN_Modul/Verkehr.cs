@@ -18,9 +18,9 @@ namespace LAN_Modul
         private bool timedOut = false;
 
         // Liste von allen UHren im Netz
-        private Juhr alleUhren = new Juhr();
+        private UhrenListe alleUhren = new UhrenListe();
         //---------------------------------------------------------
-        private class Juhr
+        private class UhrenListe
         {
             private int[] sn;
             private int[] typ;
@@ -50,7 +50,7 @@ namespace LAN_Modul
                 "TR 644 top2"
             };
 
-            public Juhr()
+            public UhrenListe()
             {
                 sn = new int[16];
                 typ = new int[16];

@@ -8,7 +8,7 @@ namespace DatenObelisk
         public const int anzKanalObelisk = 8;   // Kanäle im Eeprom
         public const int anzSonder = 14;        // Sonderprogramme
 
-        public static int device = 0;           // Typnummer wie Verkehr.Juhr
+        public static int device = 0;           // Typnummer wie Verkehr.UhrenListe
         public static int anzKanal = 0;         // Kanäle des Uhrtyps
 
         private static readonly int[] typNummer = { 6, 7, 8, 32, 33, 34 };
