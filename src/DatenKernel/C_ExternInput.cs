@@ -103,7 +103,7 @@ namespace DatenObelisk
 		/// <summary>
 		/// Lege die Einstellungen des externen Eingangs in den EepromBuffer.
 		/// </summary>
-		/// <param name="eeprom">Daten eigentlich-Konfiguration</param>
+		/// <param name="eeprom">Abbild des Eeproms</param>
 		public void SetEep(Eep eeprom)
 		{
 			int code = 0;
@@ -147,7 +147,7 @@ namespace DatenObelisk
 		/// <summary>
 		/// Lade die Einstellungen des externen Eingangs aus dem EepromBuffer.
 		/// </summary>
-		/// <param name="eeprom">Daten eigentlich-Konfiguration</param>
+		/// <param name="eeprom">Abbild des Eeproms</param>
 		public void GetEep(Eep eeprom)
 		{
 			if( Konfig.ObeliskTyp(0x0002) > 0 || Konfig.ObeliskTyp(0x0003) > 0 || Konfig.ObeliskTyp(0x0005) != 0 ) {

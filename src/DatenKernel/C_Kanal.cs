@@ -189,9 +189,9 @@ namespace DatenObelisk
 		}
 		
 		/// <summary>
-		///  Bestimme die Adressen eintragender eeprom-anamen.
+		/// Bestimme die Adressen der Kanaldaten im Eeprom.
 		/// </summary>
-		/// <param name="eeprom">Daten eigentlich-Konfiguration</param>
+		/// <param name="eeprom">Abbild des Eeproms</param>
 		public void SetAdressenEep(Eep eeprom)
 		{
 			//Sek, Std, NextTime 4char
@@ -212,7 +212,7 @@ namespace DatenObelisk
 		/// <summary>
 		/// Lege alle Kanaldaten in EepromBuffer - Evt. vorher mit 0xff löschen.
 		/// </summary>
-		/// <param name="eeprom">Daten eigentlich-Konfiguration</param>
+		/// <param name="eeprom">Abbild des Eeproms</param>
 		public void SetEep(Eep eeprom)
 		{
 			externInput.SetEep(eeprom);
@@ -249,7 +249,7 @@ namespace DatenObelisk
 		/// <summary>
 		/// Lade Kanaldaten aus EepromBuffer 
 		/// </summary>
-		/// <param name="eeprom">Daten eigentlich-Konfiguration</param>
+		/// <param name="eeprom">Abbild des Eeproms</param>
 		public void GetEep(Eep eeprom)
 		{
 			externInput.GetEep(eeprom);
