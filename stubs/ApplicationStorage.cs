@@ -1,4 +1,4 @@
-// Ersatz (stand-in) für CustomStorage.ApplicationStorage: Schlüssel/Wert-Speicher je Benutzer,
+// Ersatz für CustomStorage.ApplicationStorage: Schlüssel/Wert-Speicher je Benutzer,
 // gespeichert in einer Datei unter dem Anwendungsdaten-Ordner des Benutzers.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Ersatz (stand-in) für SocketSystem.CSocketClient: TCP-Client, der empfangene Bytes
+// Ersatz für SocketSystem.CSocketClient: TCP-Client, der empfangene Bytes
 // asynchron (eigener Lese-Thread) an den MessageHandler weitergibt.
 using System;
 using System.Net.Sockets;

@@ -1,4 +1,4 @@
-// Ersatz (stand-in) für die Laufzeit-Bibliothek MLRuntime des Mehrsprachen-Werkzeugs:
+// Ersatz für die Laufzeit-Bibliothek MLRuntime des Mehrsprachen-Werkzeugs:
 // meldet allen angemeldeten Controls einen Sprachwechsel.
 namespace MLRuntime
 {

@@ -1,4 +1,4 @@
-/* Ersatz (stand-in) für GetPrivateProfileString aus der Windows-API (kernel32), den
+/* Ersatz für GetPrivateProfileString aus der Windows-API (kernel32), den
  * Ini.IniFile über [DllImport("kernel32")] aufruft. Wird als libkernel32.so neben das
  * Programm gebaut; mono findet sie dort. Abschnitt und Schlüssel ohne Beachtung der
  * Groß-/Kleinschreibung, Vorgabewert, wenn der Eintrag fehlt. */

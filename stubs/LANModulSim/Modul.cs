@@ -1,6 +1,6 @@
-// Ersatz (stand-in) für das LAN-Modul EM LAN top2 und seine Uhren:
+// Ersatz für das LAN-Modul EM LAN top2 und seine Uhren:
 // lauscht nur auf 127.0.0.1, beantwortet die K-Kommandos (an das Modul) und die T-Kommandos
-// (an die zuletzt mit T06614C gewählte Uhr) nach DESIGN.md §6, eine Zeile auf stdout je Kommando.
+// (an die zuletzt mit T06614C gewählte Uhr), eine Zeile auf stdout je Kommando.
 // Aufruf: mono LANModulSim.exe [--port 10001] [--uhr TYP:SERIENNUMMER]... [--ew4] [--ohne-uhren]
 //   ohne --uhr: eine Uhr 8:12345678 (TR 644 top2 RC); --ohne-uhren: leerer Bus; EW4 nur mit --ew4.
 using System;
@@ -18,7 +18,7 @@ namespace LANModulSim
         public List<string> Log = new List<string>();      // jedes empfangene Kommando
 
         private const double WARTEN = 0.5, DAUER = 10.0;    // Sekunden einer simulierten Übertragung zwischen Modul und Uhr
-        // Bytes je gelesenem Block (§6). Achtung: ein Rahmen über 95 Zeichen hat ein Längenzeichen über 127,
+        // Bytes je gelesenem Block. Achtung: ein Rahmen über 95 Zeichen hat ein Längenzeichen über 127,
         // das EtherNet (ASCII) als '?' liest – die Antwort kommt dann erst nach dem Timeout an.
         private const int LESEBLOCK = 64;
 

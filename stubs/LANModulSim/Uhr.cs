@@ -1,6 +1,6 @@
-// Ersatz (stand-in) für das LAN-Modul EM LAN top2 und seine Uhren:
+// Ersatz für das LAN-Modul EM LAN top2 und seine Uhren:
 // eine Uhr am Bus des Moduls mit ihrem Zustand (Zeit, PIN, 8 Kanäle, Zusatz-Info, EEPROM-Abbild)
-// und ihren Antworten auf die T-Kommandos (DESIGN.md §6).
+// und ihren Antworten auf die T-Kommandos.
 using System;
 using System.Collections.Generic;
 using System.Text;

@@ -34,7 +34,7 @@ public class DatenTests
         return dt.GetEep(eeprom);
     }
 
-    // J6/J7: TR 644 top2 RC: OT2 -> Eeprom-Abbild -> OT2 ergibt dieselbe Datei
+    // TR 644 top2 RC: OT2 -> Eeprom-Abbild -> OT2 ergibt dieselbe Datei
     [Fact]
     public void OT2UeberEepromZurueckGleich()
     {

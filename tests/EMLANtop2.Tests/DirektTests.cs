@@ -35,7 +35,7 @@ public class UhrVerbindung : IDisposable
     }
 }
 
-// J4, J5: Direktbefehle und Monitor gegen den LAN-Modul-Ersatz
+// Direktbefehle und Monitor gegen den LAN-Modul-Ersatz
 public class DirektTests : IClassFixture<UhrVerbindung>
 {
     private UhrVerbindung v;
@@ -173,7 +173,7 @@ public class DirektTests : IClassFixture<UhrVerbindung>
         Assert.Equal(0.0.ToString("0.0"), Kanal(3, "lKStund"));
     }
 
-    // J4: der Monitor zeigt die Werte des Moduls; ein Direktbefehl zeigt sich bei der nächsten Aktualisierung
+    // Der Monitor zeigt die Werte des Moduls; ein Direktbefehl zeigt sich bei der nächsten Aktualisierung
     [Fact]
     public void MonitorZeigtWerteUndAktualisiertNachIntervall()
     {

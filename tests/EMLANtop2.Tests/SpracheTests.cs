@@ -8,7 +8,7 @@ using Xunit;
 
 public class SpracheTests
 {
-    // J8: Optionen › Sprache schaltet alle Texte um und merkt sich die Wahl für den nächsten Start
+    // Optionen › Sprache schaltet alle Texte um und merkt sich die Wahl für den nächsten Start
     [Fact]
     public void SpracheWechselnAendertTexteUndWirdGespeichert()
     {

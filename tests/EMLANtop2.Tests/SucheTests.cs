@@ -9,7 +9,7 @@ using CustomStorage;
 using LAN_Modul;
 using Xunit;
 
-// J1, J2, J3, J9–J13: Modul und Uhren finden, Uhr wählen, Such-Art, neue IP-Adresse des Moduls, Menüs DEBUG, Hilfe, Datei
+// Modul und Uhren finden, Uhr wählen, Such-Art, neue IP-Adresse des Moduls, Menüs DEBUG, Hilfe, Datei
 public class SucheTests : IDisposable
 {
     private LANModulSim.Modul sim;
@@ -212,7 +212,7 @@ public class SucheTests : IDisposable
         Warten(() => Liste.Items.Count == 1, 10000);    // danach wird neu gesucht
     }
 
-    // J9: Such-Art speichert die neue Adresse und sucht dort neu; Uhr(en) neu suchen listet die Uhren wieder
+    // Such-Art speichert die neue Adresse und sucht dort neu; Uhr(en) neu suchen listet die Uhren wieder
     [Fact]
     public void SuchArtSuchtUnterNeuerAdresseUndUhrenWerdenNeuGesucht()
     {
@@ -240,7 +240,7 @@ public class SucheTests : IDisposable
         Assert.False(Program.myForm.ucFindXP1.XPWahl);
     }
 
-    // J10, DEBUG › IP-Setzen: erreicht das Modul unter der eingestellten Adresse, ohne Fehlermeldung
+    // DEBUG › IP-Setzen: erreicht das Modul unter der eingestellten Adresse, ohne Fehlermeldung
     [Fact]
     public void IPSetzenErreichtDasModulOhneMeldung()
     {
@@ -254,7 +254,7 @@ public class SucheTests : IDisposable
         Assert.Empty(meldungen);
     }
 
-    // J11: DEBUG › EW vorhanden zeigt die Kanäle 5–8 und verbirgt sie wieder
+    // DEBUG › EW vorhanden zeigt die Kanäle 5–8 und verbirgt sie wieder
     [Fact]
     public void EWVorhandenZeigtUndVerbirgtKanaele5bis8()
     {
@@ -268,7 +268,7 @@ public class SucheTests : IDisposable
         Assert.True(Program.myForm.uhrMonitor1.chInfo[4].Visible);
     }
 
-    // J12: Hilfe › Über... zeigt Produktname und Version
+    // Hilfe › Über... zeigt Produktname und Version
     [Fact]
     public void UeberZeigtProduktUndVersion()
     {
@@ -287,7 +287,7 @@ public class SucheTests : IDisposable
         }
     }
 
-    // J13: Datei › Beenden schliesst das Fenster und beendet die Suche
+    // Datei › Beenden schliesst das Fenster und beendet die Suche
     [Fact]
     public void BeendenSchliesstFensterUndSuche()
     {

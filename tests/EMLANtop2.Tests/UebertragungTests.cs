@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using LAN_Modul;
 using Xunit;
 
-// J6, J7: OT2-Datei zur Uhr senden und von der Uhr empfangen, über den LAN-Modul-Ersatz
+// OT2-Datei zur Uhr senden und von der Uhr empfangen, über den LAN-Modul-Ersatz
 public class UebertragungTests : IClassFixture<UhrVerbindung>
 {
     private UhrVerbindung v;
