@@ -38,9 +38,9 @@ namespace LAN_Modul
             }
             catch (Exception e)
             {
-                ErrTexte ttt = new ErrTexte();
+                ErrTexte et = new ErrTexte();
 
-                MessageBox.Show(e.Message, ttt.GetErrtext((int)ERRCANTSENDUHR.MESSAGEHANDLER),MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+                MessageBox.Show(e.Message, et.GetErrtext((int)ERRCANTSENDUHR.MESSAGEHANDLER),MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
             }
         }
 
@@ -51,9 +51,9 @@ namespace LAN_Modul
 
         public static void ErrorHandler(CSocketClient pSocket, Exception ex)
         {
-            ErrTexte ttt = new ErrTexte();
+            ErrTexte et = new ErrTexte();
 
-            MessageBox.Show(ex.Message, ttt.GetErrtext((int)ERRCANTSENDUHR.ERRORHANDLER), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+            MessageBox.Show(ex.Message, et.GetErrtext((int)ERRCANTSENDUHR.ERRORHANDLER), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
         }
 
         public static void ClearRX()
@@ -85,8 +85,8 @@ namespace LAN_Modul
                 IPAddress[] hlpIP = hostEntry.AddressList;
                 myAddress = hlpIP[0].ToString();
         } catch {
-   	        ErrTexte ttt = new ErrTexte();                          
-            MessageBox.Show(ttt.GetErrtext((int)ERRCANTSENDUHR.HOSTSTIMMENNICHTUEBEREIN), ttt.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
+   	        ErrTexte et = new ErrTexte();                          
+            MessageBox.Show(et.GetErrtext((int)ERRCANTSENDUHR.HOSTSTIMMENNICHTUEBEREIN), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Error /* Hand */);
             myAddress = "127.0.0.1";
 		}
         }

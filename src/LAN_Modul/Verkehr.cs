@@ -203,11 +203,11 @@ namespace LAN_Modul
 
         public string WriteModulName(string name)       // Besser: Modulname jedesmal aus topLAN4 auslesen
         {
-            string test = Ascii2Hex(name);
-            while (test.Length < 42)
-                test = test + "00";
+            string hexName = Ascii2Hex(name);
+            while (hexName.Length < 42)
+                hexName = hexName + "00";
             string strCmd = "K174E53";              // Kommando zum Schreiben Modul Name
-            strCmd += test;
+            strCmd += hexName;
 
             string answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);         
             return answer;
@@ -296,11 +296,11 @@ namespace LAN_Modul
                 return "";
         }
 
-        public string WriteModulIPAddr(string name)      
+        public string WriteModulIPAddr(string ipAdresse)      
         {
-            string test = Ascii2Hex(name);
+            string hexAdresse = Ascii2Hex(ipAdresse);
             string strCmd = "K1349";              
-            strCmd += test;
+            strCmd += hexAdresse;
 
             string answer = WriteandReadBUS(strCmd, Timeouts.tBusCmdWait, null);
             return answer;
