@@ -140,7 +140,7 @@ namespace LAN_Modul
             {
                 String s = "K024641";
                 ntraffic.WriteandReadBUS(s, Timeouts.tBusCmdWait, null); //Datentransfer an LAN wird abgebrochen
-                                                                   //wobei die übertragenen Daten im LAN bleiben.
+                                                                         //wobei die übertragenen Daten im LAN bleiben.
             }
             else
             {
