@@ -101,6 +101,18 @@ namespace LAN_Modul
 				timerProgress.Start();
 
 				Form1.eth.OpenNet(MyIPAddr, MyIPPort);
+				if (EtherNet.connected != 1) {
+					// Modul nicht erreicht: nichts übertragen, Dialog bleibt offen
+					timerWait.Stop();
+					timerProgress.Stop();
+					progressBar1.Value = 0;
+					lUebertragung.Visible = false;
+					progressBar1.Visible = false;
+					Form1.eth.CloseNet();
+					ErrTexte et = new ErrTexte();
+					MessageBox.Show(String.Format(et.GetErrtext((int)ERRORMESSAGES.CANTREACH), MyIPAddr), et.GetErrtext((int)ERRORMESSAGES.ERROR), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					return;
+				}
 				traffic.WriteModulIPAddr(ip + ".08");
 				Form1.eth.CloseNet();
 				Console.WriteLine("Adresse übertragen");
@@ -115,6 +127,7 @@ namespace LAN_Modul
 		private void timerWait_Tick(object sender, EventArgs e)
 		{
 			DialogResult = DialogResult.OK;
+			timerWait.Stop();
 			timerProgress.Stop();
 		}
 
@@ -124,7 +137,9 @@ namespace LAN_Modul
 		}
 
 		public void FIPAddr_Disposed(object sender, EventArgs e)
-		{// Sprachänderungsereignis unsubscriben
+		{// Sprachänderungsereignis unsubscriben, Timer freigeben
+			timerWait.Dispose();
+			timerProgress.Dispose();
 			MLRuntime.MLRuntime.LanguageChanged -= new MLRuntime.MLRuntime.LanguageChangedDelegate(ml_UpdateControls);
 		}
 
