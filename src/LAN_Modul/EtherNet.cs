@@ -23,7 +23,7 @@ namespace LAN_Modul
 
         public static int connected = 0;        // 0: nicht verbunden ; 1: verbunden ; 2: Fehler
         private CSocketClient client;
-        public static bool haveRx = false;      // sonst Fehler bei serialPort1_DataReceived, wenm die Antwort tröpfelnd kommt
+        public static volatile bool haveRx = false;      // sonst Fehler bei serialPort1_DataReceived, wenm die Antwort tröpfelnd kommt
         public static string rxString;
 
         public static bool gotRx = false;       // true, wenn ein T020537 von der Uhr abgeschickt wurde und eine Antwort an Program oder Form1 gesendet wurde

@@ -15,7 +15,7 @@ namespace LAN_Modul
 
         private EtherNet eth;
 
-        private bool timedOut = false;
+        private volatile bool timedOut = false;
 
         // Liste von allen UHren im Netz
         private UhrenListe alleUhren = new UhrenListe();
