@@ -264,7 +264,7 @@ namespace LAN_Modul
                 wait4DataInPCTimer.Stop();
                 pEmpfUhr.Visible = false; ShowSTartPanels(true); UebertragungAktiv(false);
             }
-            waitTime -= 2;
+            waitTime -= 1; //wird jede Sekunde aufgerufen
             if (waitTime < 0)
             {
                 if (maxWait == 10)
