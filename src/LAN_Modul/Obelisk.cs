@@ -184,9 +184,9 @@ namespace LAN_Modul
 		}
 		protected virtual void ml_UpdateControls()
 		{
-			openFileDialog1.Filter = ml.ml_string(67, "\"Obelisk-Dateien (*.OT2)|*.OT2|Alle Dateien (*.*)|*.*\"");
+			openFileDialog1.Filter = ml.ml_string(67, "Obelisk-Dateien (*.OT2)|*.OT2|Alle Dateien (*.*)|*.*");
 			openFileDialog1.Title = ml.ml_string(68, "Obeliskdatei senden");
-			saveFileDialog1.Filter = ml.ml_string(67, "\"Obelisk-Dateien (*.OT2)|*.OT2|Alle Dateien (*.*)|*.*\"");
+			saveFileDialog1.Filter = ml.ml_string(67, "Obelisk-Dateien (*.OT2)|*.OT2|Alle Dateien (*.*)|*.*");
 			saveFileDialog1.Title = ml.ml_string(69, "Obeliskdatei speichern");
 		}
 		
