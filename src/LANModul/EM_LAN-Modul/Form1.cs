@@ -793,6 +793,7 @@ namespace LAN_Modul
                 System.Windows.Forms.MessageBox.Show(et.GetErrtext((int)ERRORMESSAGES.PROGRAMMWIRDNEUGESTARTET),et.GetErrtext((int)ERRORMESSAGES.INFO),System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
                 ucFindXP1.DoRestart();
             }
+            fs.Dispose();
         }
     }
 }
