@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CustomStorage;
@@ -31,6 +32,9 @@ public class SpracheTests
             sprache.DropDownItems[0].PerformClick();     // de-DE
             Assert.Equal("Datei", datei.Text);
             Assert.Equal("de-DE", Program.myForm.GetSprache());
+            Obelisk obelisk = (Obelisk)typeof(UhrObelisk).GetField("obelisk1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Program.myForm.Controls.Find("uhrObelisk1", true)[0]);
+            FileDialog dlg = (FileDialog)typeof(Obelisk).GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obelisk);
+            Assert.Equal("Obelisk-Dateien (*.OT2)|*.OT2|Alle Dateien (*.*)|*.*", dlg.Filter);
         }
         finally
         {

@@ -196,11 +196,11 @@ public class SucheTests : IDisposable
     {
         Speichern(UCSuche.ADRESSE, "127.0.0.1");
         StarteModul("8:12345678");
-        bool gesendet = false;
+        FIPAddr gesendet = null;
         dialog = delegate(Form f)
         {
-            if (!(f is FIPAddr) || gesendet) return;
-            gesendet = true;
+            if (!(f is FIPAddr) || gesendet != null) return;
+            gesendet = (FIPAddr)f;
             f.Controls["tBxFIP_IP"].Text = "192.168.1.77";
             ((Button)f.Controls["btnOK"]).PerformClick();      // der Dialog schliesst sich nach 15 s selbst
         };
@@ -209,7 +209,27 @@ public class SucheTests : IDisposable
 
         ((Button)Program.myForm.ucFindXP1.Controls["bIPAddr"]).PerformClick();
         Assert.Contains("K1349" + Hex("192.168.001.077.08"), sim.Log);
+        Assert.False(WarteTimer(gesendet).Enabled);      // feuert nach dem Schliessen nicht weiter
         Warten(() => Liste.Items.Count == 1, 10000);    // danach wird neu gesucht
+    }
+
+    private static System.Windows.Forms.Timer WarteTimer(FIPAddr f)
+    {
+        return (System.Windows.Forms.Timer)typeof(FIPAddr).GetField("timerWait", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+    }
+
+    // Neue IP-Adresse, aber das Modul ist nicht erreichbar: Meldung, der Dialog bleibt offen und schliesst nicht mit OK
+    [Fact]
+    public void NeueIPAdresseOhneModulMeldetFehler()
+    {
+        Form1.eth = new EtherNet();
+        FIPAddr f = new FIPAddr("127.0.0.1") { MyIPAddr = "127.0.0.1", MyIPPort = UCFindXP1.PORT };
+        f.Show();
+        f.Controls["tBxFIP_IP"].Text = "192.168.1.77";
+        ((Button)f.Controls["btnOK"]).PerformClick();
+        Assert.Contains("Kann 127.0.0.1 nicht erreichen", meldungen);
+        Assert.False(WarteTimer(f).Enabled);
+        f.Dispose();
     }
 
     // Such-Art speichert die neue Adresse und sucht dort neu; Uhr(en) neu suchen listet die Uhren wieder
@@ -218,9 +238,11 @@ public class SucheTests : IDisposable
     {
         Speichern(UCSuche.ADRESSE, "127.0.0.1");
         StarteModul("8:12345678", "33:87654321");
+        FSuche suche = null;
         dialog = delegate(Form f)
         {
             if (!(f is FSuche)) return;
+            suche = (FSuche)f;
             f.Controls["tBxAdresse"].Text = "127.000.000.001";
             ((Button)f.Controls["bOK"]).PerformClick();
         };
@@ -228,6 +250,7 @@ public class SucheTests : IDisposable
         Warten(() => Liste.Items.Count == 1, 10000);
 
         Menue("suchArtToolStripMenuItem").PerformClick();
+        Assert.True(suche.IsDisposed);
         Assert.Equal("127.000.000.001", new ApplicationStorage()[UCSuche.ADRESSE]);
         Warten(() => Liste.Items.Count == 1, 10000);
         Assert.Contains("127.000.000.001", (string)Liste.Items[0]);

@@ -98,6 +98,17 @@ public class UebertragungTests : IClassFixture<UhrVerbindung>
         Assert.Equal(a.Replace("Ze=23400", "Ze=23460"), File.ReadAllText(zurueck));
     }
 
+    // Empfangen: die Wartezeit läuft im Sekundentakt des Timers ab (1 % von 100 s je Tick)
+    [Fact]
+    public void EmpfangsZeitLaeuftJeTickEineSekunde()
+    {
+        foreach (string feld in new[] { "waitTime", "waitTimeStart" })
+            typeof(UhrObelisk).GetField(feld, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uo, 100);
+        typeof(UhrObelisk).GetField("allRead", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(uo, (int)Rx_allread.START);
+        Aufruf("wait4DataInPCTimer_Tick");
+        Assert.Equal("1%", uo.Controls.Find("lEmpfUhr_Zeit", true)[0].Text);
+    }
+
     // Datei eines anderen Uhrtyps (TR 642 statt TR 644): Meldung, nichts gesendet
     [Fact]
     public void AndererUhrTypWirdAbgewiesen()
